@@ -2646,12 +2646,13 @@ public class main : MonoBehaviour {
             // FixedUpdate, so Submit never scores stale validity.
             submit_b.interactable = false;
 
+            // The solution rows are laid out from 85% of screen height downwards. This comes
+            // before the check, which reads which tiles are up.
+            SetTiles(SetSolutionLines(s.text), Screen.height * 0.85f);
+
             // One new thread per keystroke. Results come back through flags read in FixedUpdate.
             Thread myThread = new Thread(new ThreadStart(() => CheckWord()));
             myThread.Start();
-
-            // The solution rows are laid out from 85% of screen height downwards.
-            SetTiles(SetSolutionLines(s.text), Screen.height * 0.85f);
         }
     }
 
@@ -3027,6 +3028,8 @@ public class main : MonoBehaviour {
                 s.text = s.text.Substring(0, s.text.Length - 1);
                 s.tiles.RemoveAt(s.tiles.Count - 1);
 
+                SetTiles(SetSolutionLines(s.text), Screen.height * 0.85f);
+
                 if (s.text.Length > 0)
                 {
                     StringToWords();
@@ -3042,8 +3045,6 @@ public class main : MonoBehaviour {
                     // through CheckWord.
                     go_set_points = true;
                 }
-
-                SetTiles(SetSolutionLines(s.text), Screen.height * 0.85f);
 
                 if (s.text.Length > 0)
                 {
