@@ -2132,13 +2132,14 @@ public class main : MonoBehaviour {
     /// </summary>
     void Finished()
     {
-        // show_interstitial stays true once interstitial_timer has gone below zero. The timer is
-        // never reset here, so every later finished puzzle shows an ad, and a new one is requested
-        // right after showing.
+        // show_interstitial is raised once interstitial_timer has gone below zero. Showing the ad
+        // starts the timer again from interstitial_interval, and a new one is requested right
+        // after showing.
         if (show_interstitial)
         {
             show_interstitial = false;
             interstitial.Show();
+            interstitial_timer = interstitial_interval;
             RequestInterstitial();
         }
 

@@ -18,6 +18,11 @@ using Xunit;
 /// </summary>
 static class game
 {
+    /// <summary>
+    /// "label throne": every tile of level I's first name, "bella thorne", in valid words.
+    /// </summary>
+    public static int[] every_tile = { 2, 4, 0, 1, 3, -1, 6, 7, 9, 8, 10, 11 };
+
     public static player start(string data = null, int proxy_port = 0)
     {
         // what a new process starts with

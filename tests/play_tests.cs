@@ -109,7 +109,7 @@ public class play_tests
     {
         player p = game.start();
         p.open("I");
-        p.spell(2, 4, 0, 1, 3, -1, 6, 7, 9, 8, 10, 11);
+        p.spell(game.every_tile);
         p.until(() => game.text("score") == "16");
         p.tap("submit");
         // label 7 + throne 9, plus 12 for every tile of the name, plus 6 for throne

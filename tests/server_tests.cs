@@ -104,7 +104,7 @@ public class server_tests : IAsyncLifetime
         string data = game.new_folder();
         player p = start(data);
         p.open("I");
-        p.spell(2, 4, 0, 1, 3, -1, 6, 7, 9, 8, 10, 11);
+        p.spell(game.every_tile);
         p.until(() => player.find("post_msg_t") != null);
         Assert.StartsWith("share your phrase", game.text("post_msg_t"));
         p.tap("post_msg_bg");
@@ -112,38 +112,39 @@ public class server_tests : IAsyncLifetime
         Assert.Null(player.find("post_msg_bg"));
         p = start(data);
         p.open("I");
-        p.spell(2, 4, 0, 1, 3, -1, 6, 7, 9, 8, 10, 11);
+        p.spell(game.every_tile);
         p.until(() => player.find("post") != null);
         Assert.Null(player.find("post_msg_bg"));
+    }
+
+    /// <summary>
+    /// Spells "label throne" with every tile of level I's first name, then shares it; the first
+    /// tile must be back where it stood.
+    /// </summary>
+    void share(player p)
+    {
+        p.open("I");
+        p.spell(game.every_tile);
+        p.until(() => player.find("post") != null);
+        UnityEngine.Vector3 at = player.find("tile~0").transform.position;
+        p.tap("post");
+        p.until(() => output.ToString().Contains("OpenURL"));
+        Assert.Equal(at, player.find("tile~0").transform.position);
     }
 
     [Fact]
     public void post_uploads_the_image_then_opens_the_share_dialog_naming_it()
     {
-        player p = start();
-        p.open("I");
-        p.spell(2, 4, 0, 1, 3, -1, 6, 7, 9, 8, 10, 11);
-        p.until(() => player.find("post") != null);
-        UnityEngine.Vector3 at = player.find("tile~0").transform.position;
-        p.tap("post");
-        p.until(() => output.ToString().Contains("OpenURL"));
+        share(start());
         string image = Regex.Match(output.ToString(), @"OpenURL .*source=[^&]*%2F(sc_\d+_img\.png)&").Groups[1].Value;
         byte[] png = File.ReadAllBytes(Path.Combine(uploads, image));
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4));
-        Assert.Equal(at, player.find("tile~0").transform.position);
     }
 
     [Fact]
     public void a_failed_upload_still_opens_the_share_dialog_and_puts_the_tiles_back()
     {
-        player p = game.start();
-        p.open("I");
-        p.spell(2, 4, 0, 1, 3, -1, 6, 7, 9, 8, 10, 11);
-        p.until(() => player.find("post") != null);
-        UnityEngine.Vector3 at = player.find("tile~0").transform.position;
-        p.tap("post");
-        p.until(() => output.ToString().Contains("OpenURL"));
+        share(game.start());
         Assert.Empty(Directory.GetFiles(uploads));
-        Assert.Equal(at, player.find("tile~0").transform.position);
     }
 }
