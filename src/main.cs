@@ -3029,6 +3029,9 @@ public class main : MonoBehaviour {
                 s.text = s.text.Substring(0, s.text.Length - 1);
                 s.tiles.RemoveAt(s.tiles.Count - 1);
 
+                // Laid out before the check, which reads which tiles are up.
+                SetTiles(SetSolutionLines(s.text), Screen.height * 0.85f);
+
                 if (s.text.Length > 0)
                 {
                     StringToWords();
@@ -3044,8 +3047,6 @@ public class main : MonoBehaviour {
                     // through CheckWord.
                     go_set_points = true;
                 }
-
-                SetTiles(SetSolutionLines(s.text), Screen.height * 0.85f);
 
                 if (s.text.Length > 0)
                 {

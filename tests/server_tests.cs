@@ -117,6 +117,22 @@ public class server_tests : IAsyncLifetime
         Assert.Null(player.find("post_msg_bg"));
     }
 
+    [Fact]
+    public void taking_a_letter_back_hides_the_post_button_until_every_tile_is_up_again()
+    {
+        player p = start();
+        p.open("I");
+        // "enthrall obe"
+        p.spell(1, 10, 6, 7, 9, 4, 2, 3, -1, 8, 0, 11);
+        p.until(() => player.find("post") != null);
+        p.tap("bck");
+        p.until(() => !game.up(11));
+        p.until(() => player.find("submit").GetComponentInChildren<UnityEngine.UI.Button>().interactable);
+        Assert.Null(player.find("post"));
+        p.spell(11);
+        p.until(() => player.find("post") != null);
+    }
+
     /// <summary>
     /// Spells "label throne" with every tile of level I's first name, then shares it; the first
     /// tile must be back where it stood.
