@@ -281,6 +281,8 @@ public class main : MonoBehaviour {
     bool[] word_is_valid;
     bool go_set_points;
     bool checking_word;
+    // The one word check that may be running; see WaitForCheckWord.
+    Thread check_thread;
     bool enable_post;
     bool change_tile_color;
     float this_points;
@@ -1391,6 +1393,7 @@ public class main : MonoBehaviour {
     Vector3 tile_k_container_home;
 
     bool do_send_to_post = false;
+    bool share_uploaded;
 
     // Use this for initialization
     void Start()
@@ -1950,7 +1953,7 @@ public class main : MonoBehaviour {
 
     /// <summary>
     /// Hides the post button and starts the share capture. If the capture throws, the tiles and
-    /// copies are restored here; on success FixedUpdate restores them after the upload.
+    /// copies are restored here; otherwise FixedUpdate restores them after the upload.
     /// </summary>
     void fbClick()
     {
@@ -2024,7 +2027,8 @@ public class main : MonoBehaviour {
 
         level = i;
 
-        level_score_t.text = string.Empty + level_record[i];
+        // -1 is a level with no server record.
+        level_score_t.text = string.Empty + (level_record[i] == -1 ? 0 : level_record[i]);
 
         for (int j = 0; j < level_select.Length; j++)
         {
@@ -2163,10 +2167,10 @@ public class main : MonoBehaviour {
 
             Net_Level_Add(level, level_final_score);
 
-            // The level after the one just finished becomes high_level, which unlocks its menu
-            // entry when the curtain closes.
+            // The level after the one just finished becomes high_level unless a later one already
+            // is, which unlocks its menu entry when the curtain closes.
             level++;
-            high_level = level;
+            high_level = Math.Max(high_level, level);
             PlayerPrefs.SetInt("high_level", high_level);
 
             name_number = 0;
@@ -2629,6 +2633,8 @@ public class main : MonoBehaviour {
 
         if (do_update_lines)
         {
+            WaitForCheckWord();
+
             s.tiles.Add(i);
 
             is_this_the_last_tile_letters_used = 0;
@@ -2651,9 +2657,10 @@ public class main : MonoBehaviour {
             // before the check, which reads which tiles are up.
             SetTiles(SetSolutionLines(s.text), Screen.height * 0.85f);
 
-            // One new thread per keystroke. Results come back through flags read in FixedUpdate.
-            Thread myThread = new Thread(new ThreadStart(() => CheckWord()));
-            myThread.Start();
+            // One new thread per keystroke, started once the last one has ended. Results come back
+            // through flags read in FixedUpdate.
+            check_thread = new Thread(new ThreadStart(() => CheckWord()));
+            check_thread.Start();
         }
     }
 
@@ -2680,12 +2687,32 @@ public class main : MonoBehaviour {
     }
 
     /// <summary>
-    /// Rebuilds the same puzzle, which discards the typed text and the solution object.
+    /// Rebuilds the same puzzle, which discards the typed text, its points and the solution object.
     /// </summary>
     void buttonReset()
     {
+        WaitForCheckWord();
+        total_points = 0;
+        go_set_points_ui = true;
         DestroyLevel();
         BuildLevel(name_order[level][name_number]);
+    }
+
+    /// <summary>
+    /// Waits for the running word check, then drops the flags that it raised and FixedUpdate has
+    /// not applied yet, so the words that it read can be replaced.
+    /// </summary>
+    void WaitForCheckWord()
+    {
+        if (check_thread != null)
+        {
+            check_thread.Join();
+        }
+
+        change_tile_color = false;
+        word_to_change = 0;
+        do_set_post = false;
+        go_set_points = false;
     }
 
     /// <summary>
@@ -3024,6 +3051,7 @@ public class main : MonoBehaviour {
         {
             if (do_remove_chars_wait <= 0f)
             {
+                WaitForCheckWord();
 
                 used_letters--;
                 s.text = s.text.Substring(0, s.text.Length - 1);
@@ -3038,8 +3066,8 @@ public class main : MonoBehaviour {
 
                     submit_b.interactable = false;
 
-                    Thread myThread = new Thread(new ThreadStart(() => CheckWord()));
-                    myThread.Start();
+                    check_thread = new Thread(new ThreadStart(() => CheckWord()));
+                    check_thread.Start();
                 }
                 else
                 {
@@ -3071,12 +3099,16 @@ public class main : MonoBehaviour {
             }
         }
 
-        // Set after the screenshot upload returns. The share dialog opens first, then the tiles
-        // are put back exactly as in the error path of fbClick.
+        // Set after the screenshot upload returns. The share dialog opens if the image was
+        // uploaded, then the tiles, camera and share panel are put back as in the error path of
+        // fbClick.
         if (do_send_to_post)
         {
             do_send_to_post = false;
-            ShareToFacebook("https://www.lorlavex.example/celeb_uploads/" + screenCapNameImg + ".html", "Celebrity Name Scramble", string.Empty, string.Empty, "https://www.lorlavex.example/celeb_uploads/" + screenCapNameImg, "https://www.lorlavex.example/celeb_to_play.html");
+            if (share_uploaded)
+            {
+                ShareToFacebook("https://www.lorlavex.example/celeb_uploads/" + screenCapNameImg + ".html", "Celebrity Name Scramble", string.Empty, string.Empty, "https://www.lorlavex.example/celeb_uploads/" + screenCapNameImg, "https://www.lorlavex.example/celeb_to_play.html");
+            }
 
             tile_container.transform.SetParent(main_canvas_go.transform);
             tile_k_container.transform.SetParent(main_canvas_go.transform);
@@ -3087,6 +3119,9 @@ public class main : MonoBehaviour {
                 tile_k_s[i].ri.color = new Color(1f, 1f, 1f, 0f);
                 tile_k_s[i].i.color = new Color(1f, 1f, 1f, 0f);
             }
+
+            cam_go.SetActive(false);
+            share_go.SetActive(false);
         }
 
         if (interstitial_timer < 0f)
@@ -3118,7 +3153,8 @@ public class main : MonoBehaviour {
             do_set_record = false;
             for (int i = 0; i < name_order.Length; i++)
             {
-                if (level_record[i] != 0)
+                // 0 and -1 (no server record) show no best.
+                if (level_record[i] != 0 && level_record[i] != -1)
                 {
                     level_select_t[i].text = "best";
                     level_record_t[i].text = string.Empty + level_record[i];
@@ -3401,13 +3437,13 @@ public class main : MonoBehaviour {
                     {
                         do_long_word_check = false;
 
-                        // Takes the longest word; the first one wins a tie. The bonus equals its
-                        // length and counts down over 15 steps.
+                        // Takes the longest valid word; the first one wins a tie. The bonus equals
+                        // its length and counts down over 15 steps.
                         int i = 0;
                         int length = 0;
                         for (int j = 0; j < s.words.Length; j++)
                         {
-                            if (s.words[j].text.Length > length)
+                            if (s.words[j].valid && s.words[j].text.Length > length)
                             {
                                 i = j;
                                 length = s.words[j].text.Length;
@@ -3510,7 +3546,7 @@ public class main : MonoBehaviour {
                         if (do_new_best_wait > 0f)
                         {
                             do_new_best_wait -= Time.deltaTime;
-                            if (do_tile_bonus_wait <= 0f)
+                            if (do_new_best_wait <= 0f)
                             {
                                 tile_bonus_go.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
                             }
@@ -3995,8 +4031,7 @@ public class main : MonoBehaviour {
                 ServicePointManager.ServerCertificateValidationCallback = MyRemoteCertificateValidationCallback;
                 ServicePointManager.ServerCertificateValidationCallback = MyRemoteCertificateValidationCallback;
 
-                HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-
+                using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
                 try
                 {
 
@@ -4070,8 +4105,7 @@ public class main : MonoBehaviour {
 
                 ServicePointManager.ServerCertificateValidationCallback = MyRemoteCertificateValidationCallback;
 
-                HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-
+                using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
                 try
                 {
                     string rawresp;
@@ -4117,8 +4151,7 @@ public class main : MonoBehaviour {
 
                 ServicePointManager.ServerCertificateValidationCallback = MyRemoteCertificateValidationCallback;
 
-                HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-
+                using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
                 try
                 {
 
@@ -4161,7 +4194,15 @@ public class main : MonoBehaviour {
 
             }
             catch (Exception)
-            { }
+            {
+                // With no reply, the bests of the level opened before are not kept.
+                for (int i = 0; i < level_scores.Length; i++)
+                {
+                    level_scores[i] = -1;
+                }
+
+                do_set_high_score = true;
+            }
         }
 
         public void ScoreAdd()
@@ -4187,8 +4228,7 @@ public class main : MonoBehaviour {
 
                 ServicePointManager.ServerCertificateValidationCallback = MyRemoteCertificateValidationCallback;
 
-                HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-
+                using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
                 try
                 {
                     string rawresp;
@@ -4264,6 +4304,12 @@ public class main : MonoBehaviour {
     void ScreenCap()
     {
 
+        // The texture of the last share goes first.
+        if (tex != null)
+        {
+            UnityEngine.Object.Destroy(tex);
+        }
+
         // 1440 × 950 design units scaled to the capped width. Example: a 1080-wide screen gives
         // 1080 × 712.
         tex = new Texture2D((int)CalcSizeWidth(1440), (int)CalcSizeWidth(950), TextureFormat.RGB24, false);
@@ -4325,8 +4371,8 @@ public class main : MonoBehaviour {
 
     /// <summary>
     /// Uploads the saved PNG and then raises do_send_to_post, so FixedUpdate opens the share dialog
-    /// with the same random name. Random.Range excludes its maximum, so names run from sc_1000000
-    /// to sc_9999998.
+    /// with the same random name once it is uploaded. Random.Range excludes its maximum, so names
+    /// run from sc_1000000 to sc_9999998.
     /// </summary>
     IEnumerator UploadFileCo(string uploadURL)
     {
@@ -4355,7 +4401,8 @@ public class main : MonoBehaviour {
 
         yield return w;
 
-        // The flag is raised once the request ends, and the reply is not checked.
+        // The flag is raised once the request ends; an error leaves the share dialog shut.
+        share_uploaded = w.error == null;
         do_send_to_post = true;
 
         File.Delete(cachePath + "/cwh_screencap");

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -86,6 +88,29 @@ public class play_tests
         p.run(0.1f);
         Assert.False(game.up(0));
         Assert.Equal("bella thorne", game.letters());
+        // taps within one step, before any word check is applied: none may mark the new puzzle
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(TextWriter.Synchronized(output));
+        try
+        {
+            foreach (string name in new[] { "tile~0", "tile~1", "tile~2", "tile~3", "bckall" })
+            {
+                Assert.True(p.touch(name, 0f));
+            }
+            p.run(0.5f);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.DoesNotContain("NullReferenceException", output.ToString());
+        // the points of the words taken back are not banked
+        p.spell(0, 1, 2, 3);
+        p.until(() => game.text("score") == "6");
+        p.tap("bckall");
+        p.tap("submit");
+        p.until(() => game.text("locked_score") == "-16");
     }
 
     [Fact]
@@ -146,5 +171,14 @@ public class play_tests
         p.open("I");
         Assert.Equal("bella thorne", game.letters());
         Assert.Equal("0", game.text("locked_score"));
+        // finishing it again locks none of the levels after it
+        data = game.new_folder();
+        game.save(data, "high_level=2", "name_number[0]=23", "progress_pct[0]=0.9583333");
+        p = game.start(data);
+        p.open("I");
+        p.tap("submit");
+        p.until(() => player.find("II") != null);
+        Assert.NotNull(player.find("III"));
+        Assert.Contains("high_level=2", game.saved(data));
     }
 }

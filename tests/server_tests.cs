@@ -134,8 +134,8 @@ public class server_tests : IAsyncLifetime
     }
 
     /// <summary>
-    /// Spells "label throne" with every tile of level I's first name, then shares it; the first
-    /// tile must be back where it stood.
+    /// Spells "label throne" with every tile of level I's first name, then shares it; once the
+    /// upload ends, the share camera and panel go and the first tile is back where it stood.
     /// </summary>
     void share(player p)
     {
@@ -144,7 +144,7 @@ public class server_tests : IAsyncLifetime
         p.until(() => player.find("post") != null);
         UnityEngine.Vector3 at = player.find("tile~0").transform.position;
         p.tap("post");
-        p.until(() => output.ToString().Contains("OpenURL"));
+        p.until(() => player.find("share") == null && player.find("camera") == null);
         Assert.Equal(at, player.find("tile~0").transform.position);
     }
 
@@ -158,9 +158,10 @@ public class server_tests : IAsyncLifetime
     }
 
     [Fact]
-    public void a_failed_upload_still_opens_the_share_dialog_and_puts_the_tiles_back()
+    public void a_failed_upload_opens_no_share_dialog_and_puts_the_tiles_back()
     {
         share(game.start());
         Assert.Empty(Directory.GetFiles(uploads));
+        Assert.DoesNotContain("OpenURL", output.ToString());
     }
 }

@@ -140,6 +140,10 @@ namespace UnityEngine
     public class WWW
     {
         public volatile bool isDone;
+        /// <summary>
+        /// Null unless the request failed or the server answered with an error status.
+        /// </summary>
+        public string error;
 
         public WWW(string url, WWWForm form)
         {
@@ -148,10 +152,15 @@ namespace UnityEngine
                 try
                 {
                     using HttpClient client = new HttpClient();
-                    (await client.PostAsync(url, form.content)).Dispose();
+                    using HttpResponseMessage response = await client.PostAsync(url, form.content);
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        error = (int)response.StatusCode + " " + response.ReasonPhrase;
+                    }
                 }
                 catch (Exception e)
                 {
+                    error = e.Message;
                     Console.WriteLine("WWW " + url + ": " + e.Message);
                 }
                 isDone = true;
