@@ -1556,7 +1556,7 @@ public class main : MonoBehaviour {
             level_select[i].GetComponentInChildren<RectTransform>().pivot = new Vector2(0.5f, 1f);
             level_select[i].GetComponentInChildren<RectTransform>().anchorMin = new Vector2(0f, 1f);
             level_select[i].GetComponentInChildren<RectTransform>().anchorMax = new Vector2(0f, 1f);
-            level_select[i].GetComponentInChildren<RectTransform>().position = new Vector2(CalcSizeWidth(0.5f), CalcSizeHeight(1100) + (float)i * -CalcSizeHeight(396));
+            level_select[i].GetComponentInChildren<RectTransform>().position = new Vector2(CalcSizeWidth(0.5f), CalcSizeHeight(1100) + i * -CalcSizeHeight(396));
 
             level_i[i].sprite = Resources.Load<Sprite>("Sprites/menu_item_container");
             level_b[i].image = level_i[i];
@@ -1691,7 +1691,7 @@ public class main : MonoBehaviour {
         }
         // Scrolls the content by 615 design units per unlocked level so the newest entries come
         // into view.
-        menu_content_rect.position = new Vector2(menu_content_rect.position.x, ((float)high_level) * CalcSizeHeight(615));
+        menu_content_rect.position = new Vector2(menu_content_rect.position.x, high_level * CalcSizeHeight(615));
 
         level_high_go = GameObject.Find("level_high");
         level_high_t = level_high_go.GetComponentInChildren<UnityEngine.UI.Text>();
@@ -1890,41 +1890,41 @@ public class main : MonoBehaviour {
     /// </summary>
     float CalcSizeWidth(int i)
     {
-        if (Screen.width > 1440)
+        if (Screen.width > reference_size.x)
         {
-            return ((1440f) * (i / reference_size.x));
+            return reference_size.x * (i / reference_size.x);
         }
-        return ((float)Screen.width * (i / reference_size.x));
+        return Screen.width * (i / reference_size.x);
     }
 
     float CalcSizeHeight(int i)
     {
-        if (Screen.height > 2560)
+        if (Screen.height > reference_size.y)
         {
-            return ((2560f) * (i / reference_size.y));
+            return reference_size.y * (i / reference_size.y);
         }
 
-        return ((float)Screen.height * (i / reference_size.y));
+        return Screen.height * (i / reference_size.y);
     }
 
     float CalcSizeWidth(float i)
     {
-        if (Screen.width > 1440)
+        if (Screen.width > reference_size.x)
         {
-            return (i * (1440f));
+            return i * reference_size.x;
         }
 
-        return ((float)Screen.width * i);
+        return Screen.width * i;
     }
 
     float CalcSizeHeight(float i)
     {
-        if (Screen.height > 2560)
+        if (Screen.height > reference_size.y)
         {
-            return (i * (2560f));
+            return i * reference_size.y;
         }
 
-        return ((float)Screen.height * i);
+        return Screen.height * i;
     }
 
     /// <summary>
@@ -1933,22 +1933,22 @@ public class main : MonoBehaviour {
     /// </summary>
     float CalcPosWidth(int i)
     {
-        return ((float)Screen.width * (i / reference_size.x));
+        return Screen.width * (i / reference_size.x);
     }
 
     float CalcPosHeight(int i)
     {
-        return ((float)Screen.height * (i / reference_size.y));
+        return Screen.height * (i / reference_size.y);
     }
 
     float CalcPosWidth(float i)
     {
-        return ((float)Screen.width * i);
+        return Screen.width * i;
     }
 
     float CalcPosHeight(float i)
     {
-        return ((float)Screen.height * i);
+        return Screen.height * i;
     }
 
     /// <summary>
@@ -2148,7 +2148,7 @@ public class main : MonoBehaviour {
         }
 
         // Each puzzle adds 1 / row length. A 24-entry row gives about 0.0417 per puzzle.
-        progress_pct += (1f / (float)name_order[level].Length);
+        progress_pct += 1f / name_order[level].Length;
 
         if (name_number == name_order[level].Length - 1)
         {
@@ -2157,7 +2157,7 @@ public class main : MonoBehaviour {
             // from zero.
             PlayerPrefs.SetFloat("progress_pct[" + level + "]", 1f);
             // The locked score is truncated to a whole number before it is saved and sent.
-            PlayerPrefs.SetFloat("locked_score[" + level + "]", (float)((int)locked_score));
+            PlayerPrefs.SetFloat("locked_score[" + level + "]", (int)locked_score);
             progress_bg_rt.sizeDelta = new Vector2(0f, Screen.height * 0.1f);
             level_progress_bg_rt[level].sizeDelta = new Vector2(CalcSizeWidth(800), CalcSizeHeight(100));
 
@@ -2191,7 +2191,7 @@ public class main : MonoBehaviour {
             PlayerPrefs.SetInt("name_number[" + level + "]", name_number);
             PlayerPrefs.SetFloat("progress_pct[" + level + "]", progress_pct);
             PlayerPrefs.SetFloat("locked_score[" + level + "]", locked_score);
-            PlayerPrefs.SetFloat("level", (float)level);
+            PlayerPrefs.SetFloat("level", level);
         }
     }
 
@@ -2741,7 +2741,7 @@ public class main : MonoBehaviour {
                 for (int j = 0; j < alpha.Length; j++)
                 {
 
-                    if (s.words[i].text[0].ToString() == alpha[j].ToString())
+                    if (s.words[i].text[0].ToString() == alpha[j])
                     {
                         wordtree_subtract = j;
                         break;
@@ -2753,7 +2753,7 @@ public class main : MonoBehaviour {
 
                 for (int j = 0; j < wordtree.list[wordtree_subtract].Length; j++)
                 {
-                    if (s.words[i].text == wordtree.list[wordtree_subtract][j].ToString())
+                    if (s.words[i].text == wordtree.list[wordtree_subtract][j])
                     {
                         s.words[i].valid = true;
                         break;
@@ -3007,7 +3007,7 @@ public class main : MonoBehaviour {
                 {
                     for (int k = 0; k < alpha.Length; k++)
                     {
-                        if (s.words[i].text[j].ToString() == alpha[k].ToString())
+                        if (s.words[i].text[j].ToString() == alpha[k])
                         {
                             this_points += alpha_values[k];
                         }
@@ -3287,7 +3287,7 @@ public class main : MonoBehaviour {
 
                         for (int x = 0; x < alpha_values.Length; x++)
                         {
-                            if (((string)tile_s[i].letter).ToString() == alpha[x].ToString())
+                            if (tile_s[i].letter == alpha[x])
                             {
                                 points_to_remove = alpha_values[x];
                                 total_puzzle_points -= alpha_values[x];
@@ -3450,7 +3450,7 @@ public class main : MonoBehaviour {
                             }
                         }
 
-                        do_long_word_bonus = (float)s.words[i].text.Length;
+                        do_long_word_bonus = s.words[i].text.Length;
 
                         total_puzzle_points += (int)do_long_word_bonus;
 
