@@ -1400,7 +1400,6 @@ public class main : MonoBehaviour {
     {
 
         string appId = "ca-app-pub-XXXXXXXXXXXXXXXX~XXXXXXXXXX";
-        string adUnitId = "YOUR_API_KEY";
         MobileAds.Initialize(appId);
         RequestInterstitial();
 
@@ -1551,7 +1550,7 @@ public class main : MonoBehaviour {
         {
             level_select[i] = new GameObject();
             level_i[i] = level_select[i].AddComponent<Image>();
-            level_b[i] = level_select[i].AddComponent<Button>(); ;
+            level_b[i] = level_select[i].AddComponent<Button>();
 
             level_select[i].GetComponentInChildren<RectTransform>().pivot = new Vector2(0.5f, 1f);
             level_select[i].GetComponentInChildren<RectTransform>().anchorMin = new Vector2(0f, 1f);
@@ -1802,7 +1801,7 @@ public class main : MonoBehaviour {
         fb_b.onClick.AddListener(fbClick);
         fb_go.transform.SetParent(main_canvas_go.transform);
         // Hidden until CheckWord finds every tile used in valid words.
-        fb_go.SetActive(false); ;
+        fb_go.SetActive(false);
 
         //space bar
 
@@ -2218,7 +2217,6 @@ public class main : MonoBehaviour {
         s = s_go.AddComponent<solution>();
 
         total_letters = 0;
-        List<int> up_tiles = new List<int>();
 
         name = i;
 
@@ -2256,7 +2254,6 @@ public class main : MonoBehaviour {
         // Screen.width / chars_per_line is integer division. Example: 1080 / 7 = 154, times 0.9
         // gives a tile 138.6 wide.
         tile_width = Screen.width / chars_per_line * 0.9f;
-        float spcWidth = Screen.width / 9 * 0.9f;
 
         for (int i_j = 0; i_j < names[name].Length; i_j++)
         {
@@ -2394,7 +2391,6 @@ public class main : MonoBehaviour {
 
         int chars_per_line_count = 0;
         bool make_list = false;
-        int cur_line = 0;
         List<int> up_tiles_in_line = new List<int>();
 
         List<int[]> output_list = new List<int[]>();
@@ -2461,9 +2457,7 @@ public class main : MonoBehaviour {
                 }
 
                 output_list.Add(copy_array);
-                up_tiles_in_line = null;
                 up_tiles_in_line = new List<int>();
-                cur_line++;
             }
         }
 
@@ -2532,7 +2526,6 @@ public class main : MonoBehaviour {
                     tmp_list2.Add(tmp_list[k]);
                 }
 
-                tmp_list = null;
                 tmp_list = new List<int>();
 
                 for (int k = 0; k < tmp_list2.Count; k++)
@@ -2659,7 +2652,7 @@ public class main : MonoBehaviour {
 
             // One new thread per keystroke, started once the last one has ended. Results come back
             // through flags read in FixedUpdate.
-            check_thread = new Thread(new ThreadStart(() => CheckWord()));
+            check_thread = new Thread(CheckWord);
             check_thread.Start();
         }
     }
@@ -3066,7 +3059,7 @@ public class main : MonoBehaviour {
 
                     submit_b.interactable = false;
 
-                    check_thread = new Thread(new ThreadStart(() => CheckWord()));
+                    check_thread = new Thread(CheckWord);
                     check_thread.Start();
                 }
                 else
@@ -3820,7 +3813,6 @@ public class main : MonoBehaviour {
         }
         else
         {
-            h = tile_bonus_go.transform.position;
             tile_bonus_t.color = new Color(1f, 1f, 1f, tile_bonus_t.color.a * 0.97f);
             if (tile_bonus_t.color.a < 0.1f)
             {
@@ -3841,7 +3833,6 @@ public class main : MonoBehaviour {
         }
         else
         {
-            h = tile_bonus_go.transform.position;
             tile_bonus_t.color = new Color(1f, 1f, 1f, tile_bonus_t.color.a * 0.97f);
             if (tile_bonus_t.color.a < 0.1f)
             {
@@ -3866,7 +3857,6 @@ public class main : MonoBehaviour {
         }
         else
         {
-            h = tile_bonus_go.transform.position;
             tile_bonus_t.color = new Color(1f, 1f, 1f, tile_bonus_t.color.a * 0.97f);
             if (tile_bonus_t.color.a < 0.01f)
             {
@@ -3932,10 +3922,9 @@ public class main : MonoBehaviour {
     /// </summary>
     public void Net_Level_Pull()
     {
-        System.Threading.Thread workerThread = null;
         workerObject = new Worker();
 
-        workerThread = new System.Threading.Thread(workerObject.LevelPull);
+        Thread workerThread = new Thread(workerObject.LevelPull);
 
         workerThread.Start();
     }
@@ -3948,9 +3937,7 @@ public class main : MonoBehaviour {
         workerObject.worker_score = score.ToString();
 
 
-        System.Threading.Thread workerThread = null;
-
-        workerThread = new System.Threading.Thread(workerObject.LevelAdd);
+        Thread workerThread = new Thread(workerObject.LevelAdd);
 
         workerThread.Start();
 
@@ -3964,9 +3951,7 @@ public class main : MonoBehaviour {
         workerObject.worker_level = level.ToString();
 
 
-        System.Threading.Thread workerThread = null;
-
-        workerThread = new System.Threading.Thread(workerObject.ScorePull);
+        Thread workerThread = new Thread(workerObject.ScorePull);
 
         workerThread.Start();
 
@@ -3982,9 +3967,7 @@ public class main : MonoBehaviour {
         workerObject.worker_score = score.ToString();
 
 
-        System.Threading.Thread workerThread = null;
-
-        workerThread = new System.Threading.Thread(workerObject.ScoreAdd);
+        Thread workerThread = new Thread(workerObject.ScoreAdd);
 
         workerThread.Start();
 
@@ -4029,7 +4012,6 @@ public class main : MonoBehaviour {
                 }
 
                 ServicePointManager.ServerCertificateValidationCallback = MyRemoteCertificateValidationCallback;
-                ServicePointManager.ServerCertificateValidationCallback = MyRemoteCertificateValidationCallback;
 
                 using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
                 try
@@ -4041,24 +4023,19 @@ public class main : MonoBehaviour {
                         level_record[i] = -1;
                     }
 
-                    string rawresp;
-                    rawresp = (new StreamReader(webResponse.GetResponseStream())).ReadToEnd();
+                    string rawresp = new StreamReader(webResponse.GetResponseStream()).ReadToEnd();
 
                     print("response " + rawresp);
-
-                    string[] arr_by_nl;
 
                     // The reply is "index~value" records, each ending in "<>". The piece after the
                     // last separator is skipped. Example: "0~120<>3~85<>" sets record 0 to 120 and
                     // record 3 to 85.
-                    arr_by_nl = rawresp.Split(new[] { "<>" }, StringSplitOptions.None);
+                    string[] arr_by_nl = rawresp.Split(new[] { "<>" }, StringSplitOptions.None);
 
                     for (int i = 0; i < arr_by_nl.Length - 1; i++)
                     {
 
-                        string[] arr_by_pipe;
-
-                        arr_by_pipe = arr_by_nl[i].Split(new[] { "~" }, StringSplitOptions.None);
+                        string[] arr_by_pipe = arr_by_nl[i].Split(new[] { "~" }, StringSplitOptions.None);
 
                         // Indices past the array are ignored. A record that fails to parse, or a
                         // negative index, throws into the inner catch, which stops parsing and
@@ -4108,8 +4085,7 @@ public class main : MonoBehaviour {
                 using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
                 try
                 {
-                    string rawresp;
-                    rawresp = (new StreamReader(webResponse.GetResponseStream())).ReadToEnd();
+                    string rawresp = new StreamReader(webResponse.GetResponseStream()).ReadToEnd();
 
                     // Only the substring "best" in the reply is checked.
                     if(rawresp.Contains("best"))
@@ -4160,21 +4136,16 @@ public class main : MonoBehaviour {
                         level_scores[i] = -1;
                     }
 
-                    string rawresp;
-                    rawresp = (new StreamReader(webResponse.GetResponseStream())).ReadToEnd();
+                    string rawresp = new StreamReader(webResponse.GetResponseStream()).ReadToEnd();
 
                     print("response " + rawresp);
 
-                    string[] arr_by_nl;
-
-                    arr_by_nl = rawresp.Split(new[] { "<>" }, StringSplitOptions.None);
+                    string[] arr_by_nl = rawresp.Split(new[] { "<>" }, StringSplitOptions.None);
 
                     for (int i = 0; i < arr_by_nl.Length - 1; i++)
                     {
 
-                        string[] arr_by_pipe;
-
-                        arr_by_pipe = arr_by_nl[i].Split(new[] { "~" }, StringSplitOptions.None);
+                        string[] arr_by_pipe = arr_by_nl[i].Split(new[] { "~" }, StringSplitOptions.None);
 
                         // Same record format as LevelPull, indexed by puzzle number within the
                         // level.
@@ -4231,8 +4202,7 @@ public class main : MonoBehaviour {
                 using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
                 try
                 {
-                    string rawresp;
-                    rawresp = (new StreamReader(webResponse.GetResponseStream())).ReadToEnd();
+                    string rawresp = new StreamReader(webResponse.GetResponseStream()).ReadToEnd();
 
                     print("response " + rawresp);
 
@@ -4377,7 +4347,7 @@ public class main : MonoBehaviour {
     IEnumerator UploadFileCo(string uploadURL)
     {
 
-        byte[] imgData = System.IO.File.ReadAllBytes(cachePath + "/cwh_screencap");
+        byte[] imgData = File.ReadAllBytes(cachePath + "/cwh_screencap");
 
         print("img size " + imgData.Length);
 
