@@ -18,10 +18,9 @@ public class main : MonoBehaviour {
     /// </summary>
     int chars_per_line = 7;
     /// <summary>
-    /// This int hides the inherited Object.name within this class. BuildLevel sets it to an index
-    /// into names.
+    /// BuildLevel sets it to an index into names.
     /// </summary>
-    int name;
+    int name_index;
 
     GameObject main_canvas_go;
     Canvas main_canvas;
@@ -34,7 +33,7 @@ public class main : MonoBehaviour {
     tile[] tile_k_s;
 
     /// <summary>
-    /// Playable tiles, one per character of names[name]; index equals character position.
+    /// Playable tiles, one per character of names[name_index]; index equals character position.
     /// </summary>
     GameObject[] tile_go;
     tile[] tile_s;
@@ -188,8 +187,8 @@ public class main : MonoBehaviour {
 
     Vector3 select_level_pos;
 
-    GameObject raw;
-    RawImage raw_ri;
+    GameObject bg_go;
+    RawImage bg_ri;
 
     GameObject[] level_select = new GameObject[8];
     Image[] level_i = new Image[8];
@@ -1721,9 +1720,9 @@ public class main : MonoBehaviour {
         tile_bonus_go = GameObject.Find("tile_bonus");
         tile_bonus_t = tile_bonus_go.GetComponentInChildren<UnityEngine.UI.Text>();
 
-        raw = GameObject.Find("bg");
-        raw_ri = raw.GetComponentInChildren<RawImage>();
-        raw_ri.material.color = Color.white;
+        bg_go = GameObject.Find("bg");
+        bg_ri = bg_go.GetComponentInChildren<RawImage>();
+        bg_ri.material.color = Color.white;
 
         submit_go = new GameObject();
         submit_go.name = "submit";
@@ -2218,15 +2217,15 @@ public class main : MonoBehaviour {
 
         total_letters = 0;
 
-        name = i;
+        name_index = i;
 
-        tile_k_go = new GameObject[names[name].Length];
-        tile_k_s = new tile[names[name].Length];
+        tile_k_go = new GameObject[names[name_index].Length];
+        tile_k_s = new tile[names[name_index].Length];
 
-        tile_go = new GameObject[names[name].Length];
-        tile_s = new tile[names[name].Length];
+        tile_go = new GameObject[names[name_index].Length];
+        tile_s = new tile[names[name_index].Length];
 
-        string[] name_s = names[name].Split(' ');
+        string[] name_s = names[name_index].Split(' ');
 
         int bigword = 0;
         for (int i_y = 0; i_y < name_s.Length; i_y++)
@@ -2245,7 +2244,7 @@ public class main : MonoBehaviour {
         }
         if (chars_per_line < 8)
         {
-            if (names[name].Length > 15)
+            if (names[name_index].Length > 15)
             {
                 chars_per_line = 8;
             }
@@ -2255,7 +2254,7 @@ public class main : MonoBehaviour {
         // gives a tile 138.6 wide.
         tile_width = Screen.width / chars_per_line * 0.9f;
 
-        for (int i_j = 0; i_j < names[name].Length; i_j++)
+        for (int i_j = 0; i_j < names[name_index].Length; i_j++)
         {
 
             tile_k_go[i_j] = new GameObject();
@@ -2286,7 +2285,7 @@ public class main : MonoBehaviour {
             // nothing in SetPoints.
             for (int i_alpha = 0; i_alpha < alpha.Length; i_alpha++)
             {
-                if (names[name][i_j].ToString().Equals(alpha[i_alpha]))
+                if (names[name_index][i_j].ToString().Equals(alpha[i_alpha]))
                 {
                     letter_sprite = alpha_sprite[i_alpha];
                     break;
@@ -2298,7 +2297,7 @@ public class main : MonoBehaviour {
             tile_k_s[i_j].b.image.material = Resources.Load("Materials/black_material") as Material;
 
             tile_k_s[i_j].up = false;
-            tile_k_s[i_j].letter = names[name][i_j].ToString();
+            tile_k_s[i_j].letter = names[name_index][i_j].ToString();
 
             tile_go[i_j] = new GameObject();
             tile_go[i_j].name = "tile~" + i_j;
@@ -2330,11 +2329,11 @@ public class main : MonoBehaviour {
             tile_s[i_j].t_b.n = i_j;
 
             tile_s[i_j].up = false;
-            tile_s[i_j].letter = names[name][i_j].ToString();
+            tile_s[i_j].letter = names[name_index][i_j].ToString();
 
             // Space tiles exist only to keep indices aligned. They stay inactive and are not
             // counted in total_letters.
-            if (names[name][i_j].ToString().Equals(" "))
+            if (names[name_index][i_j].ToString().Equals(" "))
             {
 
                 tile_go[i_j].SetActive(false);
@@ -2352,7 +2351,7 @@ public class main : MonoBehaviour {
 
         // This must run while level_built is false, so every tile records origin_v3 and stays
         // down. After level_built is set, the same layout code marks tiles as up instead.
-        SetBottomTiles(SetTileLines(names[name]), Screen.height * 0.44f);
+        SetBottomTiles(SetTileLines(names[name_index]), Screen.height * 0.44f);
 
         level_built = true;
 
@@ -2386,7 +2385,7 @@ public class main : MonoBehaviour {
     /// at which a row breaks is not stored in any row. Example with chars_per_line 7 and "ab cdef
     /// gh": rows are [0,1,-1,3,4,5,6] and [8,9], and index 7 is dropped.
     /// </summary>
-    List<int[]> SetTileLines(string i)
+    List<int[]> SetTileLines(string full_name)
     {
 
         int chars_per_line_count = 0;
@@ -2395,25 +2394,25 @@ public class main : MonoBehaviour {
 
         List<int[]> output_list = new List<int[]>();
 
-        for (int j = 0; j < i.Length; j++)
+        for (int j = 0; j < full_name.Length; j++)
         {
 
             chars_per_line_count++;
 
             // The count already includes this space. The row closes when the space plus the word
             // after it would pass chars_per_line: in the example, 8 + 2 > 7 at index 7.
-            if (char.IsWhiteSpace(i[j]))
+            if (char.IsWhiteSpace(full_name[j]))
             {
                 int i_chars_to_space = 0;
-                for (int k = j + 1; k < i.Length; k++)
+                for (int k = j + 1; k < full_name.Length; k++)
                 {
-                    if (!char.IsWhiteSpace(i[k]))
+                    if (!char.IsWhiteSpace(full_name[k]))
                     {
                         i_chars_to_space++;
                     }
                     else
                     {
-                        k = i.Length + 1;
+                        k = full_name.Length + 1;
                     }
                 }
 
@@ -2431,7 +2430,7 @@ public class main : MonoBehaviour {
             {
                 // The final row is written only when the last character is a letter, so a name
                 // ending in a space would leave its last row out of the result. Comparing against
-                // tile_go.Length assumes the argument is names[name].
+                // tile_go.Length assumes the argument is names[name_index].
                 if (j == tile_go.Length - 1)
                 {
                     up_tiles_in_line.Add(j);
@@ -2472,7 +2471,7 @@ public class main : MonoBehaviour {
     /// Wraps the typed sequence in s.tiles (tile index, or -1 for a space) into rows of
     /// chars_per_line. The string argument is not read; the rows come from s.tiles only.
     /// </summary>
-    List<int[]> SetSolutionLines(string i)
+    List<int[]> SetSolutionLines(string text)
     {
 
         List<int[]> lines_list = new List<int[]>();
@@ -2598,7 +2597,7 @@ public class main : MonoBehaviour {
 
                 used_letters++;
 
-                s.text += names[name][i];
+                s.text += names[name_index][i];
 
                 do_update_lines = true;
 
@@ -2630,13 +2629,13 @@ public class main : MonoBehaviour {
 
             s.tiles.Add(i);
 
-            is_this_the_last_tile_letters_used = 0;
+            tile_letters_used = 0;
 
             for (int j = 0; j < s.tiles.Count; j++)
             {
                 if (s.tiles[j] != -1)
                 {
-                    is_this_the_last_tile_letters_used++;
+                    tile_letters_used++;
                 }
             }
 
@@ -2723,7 +2722,7 @@ public class main : MonoBehaviour {
         for (int i = 0; i < s.words.Length; i++)
         {
 
-            int wordtree_subtract = 0;
+            int wordtree_bucket = 0;
 
             if (s.words.Length > 0)
             {
@@ -2736,7 +2735,7 @@ public class main : MonoBehaviour {
 
                     if (s.words[i].text[0].ToString() == alpha[j])
                     {
-                        wordtree_subtract = j;
+                        wordtree_bucket = j;
                         break;
                     }
 
@@ -2744,9 +2743,9 @@ public class main : MonoBehaviour {
 
                 s.words[i].valid = false;
 
-                for (int j = 0; j < wordtree.list[wordtree_subtract].Length; j++)
+                for (int j = 0; j < wordtree.list[wordtree_bucket].Length; j++)
                 {
-                    if (s.words[i].text == wordtree.list[wordtree_subtract][j])
+                    if (s.words[i].text == wordtree.list[wordtree_bucket][j])
                     {
                         s.words[i].valid = true;
                         break;
@@ -2811,39 +2810,39 @@ public class main : MonoBehaviour {
     /// Places the listed tiles row by row, centred on the screen, each row 1.5 tile widths below
     /// the last. Example: 3 tiles 100 wide around centre 540 sit at x 440, 542 and 644.
     /// </summary>
-    void SetTiles(List<int[]> i, float y_base)
+    void SetTiles(List<int[]> lines, float y_base)
     {
 
         up_tiles = new List<int>();
 
-        for (int j = 0; j < i.Count; j++)
+        for (int j = 0; j < lines.Count; j++)
         {
 
-            int tiles_to_update_in_line = i[j].Length;
+            int tiles_to_update_in_line = lines[j].Length;
 
             float start_pos = center - (tiles_to_update_in_line * tile_width / 2);
 
-            for (int k = 0; k < i[j].Length; k++)
+            for (int k = 0; k < lines[j].Length; k++)
             {
 
-                up_tiles.Add(i[j][k]);
+                up_tiles.Add(lines[j][k]);
 
                 // A -1 keeps its slot so a space takes up one tile width, but no tile is moved for
                 // it.
-                if (i[j][k] != -1)
+                if (lines[j][k] != -1)
                 {
-                    tile_go[i[j][k]].transform.position = new Vector3(start_pos + tile_width / 2 + (k * (tile_width + tile_gap)), y_base - j * tile_width * 1.5f, 0f);
+                    tile_go[lines[j][k]].transform.position = new Vector3(start_pos + tile_width / 2 + (k * (tile_width + tile_gap)), y_base - j * tile_width * 1.5f, 0f);
 
                     // Before the level is built this records each tile's home position; afterwards
                     // it marks the tile as up.
                     if (!level_built)
                     {
-                        tile_s[i[j][k]].origin_v3 = tile_go[i[j][k]].transform.position;
-                        tile_s[i[j][k]].up = false;
+                        tile_s[lines[j][k]].origin_v3 = tile_go[lines[j][k]].transform.position;
+                        tile_s[lines[j][k]].up = false;
                     }
                     else
                     {
-                        tile_s[i[j][k]].up = true;
+                        tile_s[lines[j][k]].up = true;
                     }
                 }
             }
@@ -2866,7 +2865,7 @@ public class main : MonoBehaviour {
     /// Like SetTiles, but it moves both the playable tile and its copy, and on a built level it
     /// leaves them where they are.
     /// </summary>
-    void SetBottomTiles(List<int[]> i, float y_base)
+    void SetBottomTiles(List<int[]> lines, float y_base)
     {
         // Names needing more than two rows are lifted by one tile height plus the gap. Example:
         // 138.6 * 1.33 + 2 is about 186.3.
@@ -2877,36 +2876,36 @@ public class main : MonoBehaviour {
 
         up_tiles = new List<int>();
 
-        for (int j = 0; j < i.Count; j++)
+        for (int j = 0; j < lines.Count; j++)
         {
 
-            int tiles_to_update_in_line = i[j].Length;
+            int tiles_to_update_in_line = lines[j].Length;
 
             float start_pos = center - (tiles_to_update_in_line * tile_width / 2);
 
-            for (int k = 0; k < i[j].Length; k++)
+            for (int k = 0; k < lines[j].Length; k++)
             {
 
-                up_tiles.Add(i[j][k]);
+                up_tiles.Add(lines[j][k]);
 
-                if (i[j][k] != -1)
+                if (lines[j][k] != -1)
                 {
 
-                    Transform t = tile_k_go[i[j][k]].transform;
+                    Transform t = tile_k_go[lines[j][k]].transform;
 
                     Vector3 v = new Vector3(start_pos + tile_width / 2 + (k * (tile_width + tile_gap)), y_base - j * tile_width * 1.5f, 0f);
 
-                    tile_go[i[j][k]].transform.position = v;
+                    tile_go[lines[j][k]].transform.position = v;
                     t.position = v;
 
                     if (!level_built)
                     {
-                        tile_s[i[j][k]].origin_v3 = tile_go[i[j][k]].transform.position;
-                        tile_s[i[j][k]].up = false;
+                        tile_s[lines[j][k]].origin_v3 = tile_go[lines[j][k]].transform.position;
+                        tile_s[lines[j][k]].up = false;
                     }
                     else
                     {
-                        tile_s[i[j][k]].up = true;
+                        tile_s[lines[j][k]].up = true;
                     }
                 }
             }
@@ -3659,9 +3658,9 @@ public class main : MonoBehaviour {
     /// screen width per step. It stops once the right curtain passes 1.6 widths, which is about 100
     /// steps from 0.6.
     /// </summary>
-    void MoveCurtain(bool d)
+    void MoveCurtain(bool open)
     {
-        if (d)
+        if (open)
         {
             h = curtain_l_go.transform.rotation.eulerAngles;
 
@@ -3876,10 +3875,10 @@ public class main : MonoBehaviour {
     {
         post_msg_angle += 15f;
         rad = Mathf.Deg2Rad * post_msg_angle;
-        addtl_x = Mathf.Sin(rad) * CalcSizeHeight(0.008f);
-        h2 = post_msg_a_go.GetComponentInChildren<RectTransform>().position;
-        h2.y += addtl_x;
-        post_msg_a_go.GetComponentInChildren<RectTransform>().position = h2;
+        addtl_y = Mathf.Sin(rad) * CalcSizeHeight(0.008f);
+        arrow_pos = post_msg_a_go.GetComponentInChildren<RectTransform>().position;
+        arrow_pos.y += addtl_y;
+        post_msg_a_go.GetComponentInChildren<RectTransform>().position = arrow_pos;
     }
 
     /// <summary>
@@ -3887,7 +3886,7 @@ public class main : MonoBehaviour {
     /// </summary>
     int last_i = -1;
 
-    int is_this_the_last_tile_letters_used = 100;
+    int tile_letters_used = 100;
     bool first_char_remove = true;
 
     float do_remove_chars_wait = 0.2f;
@@ -3910,8 +3909,8 @@ public class main : MonoBehaviour {
     public static bool do_set_high_score;
 
     float post_msg_angle = 0f;
-    float addtl_x;
-    Vector2 h2;
+    float addtl_y;
+    Vector2 arrow_pos;
     float rad;
 
     public static bool do_show_level_best;
@@ -4297,12 +4296,12 @@ public class main : MonoBehaviour {
             tile_k_s[i].i.color = new Color(1f, 1f, 1f, 1f);
         }
 
-        RenderTexture texx = new RenderTexture((int)CalcSizeWidth(1440), (int)CalcSizeWidth(950), 24);
-        cam_go.GetComponentInChildren<Camera>().targetTexture = texx;
+        RenderTexture render_tex = new RenderTexture((int)CalcSizeWidth(1440), (int)CalcSizeWidth(950), 24);
+        cam_go.GetComponentInChildren<Camera>().targetTexture = render_tex;
         cam_go.GetComponentInChildren<Camera>().Render();
         // ReadPixels reads from RenderTexture.active, so this must be set after rendering and
         // before reading.
-        RenderTexture.active = texx;
+        RenderTexture.active = render_tex;
 
         int width = (int)CalcSizeWidth(1440);
         int height = (int)CalcSizeWidth(950);
@@ -4325,7 +4324,7 @@ public class main : MonoBehaviour {
         // The camera and active render target are cleared before the render texture is destroyed.
         cam_go.GetComponentInChildren<Camera>().targetTexture = null;
         RenderTexture.active = null;
-        UnityEngine.Object.DestroyImmediate(texx);
+        UnityEngine.Object.DestroyImmediate(render_tex);
 
         print("clearned up");
 
